@@ -1,0 +1,8 @@
+#pragma warning disable 109
+
+internal interface IPbeHandlerWrapper
+{
+	int Shake();
+
+	void ForceCancel();
+}

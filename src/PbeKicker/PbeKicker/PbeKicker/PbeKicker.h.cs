@@ -1,0 +1,6 @@
+#pragma warning disable 109
+
+public interface IPbeCallbackRef
+{
+	void OnCallback(ICallbackParam pParam);
+}
