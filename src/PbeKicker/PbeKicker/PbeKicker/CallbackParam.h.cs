@@ -38,9 +38,7 @@ internal sealed class CallbackParam : ICallbackParam, IDisposable
 	{
 		get
 		{
-			EventState eventState = this.m_EventState;
-			EventState result = eventState;
-			return result;
+			return this.m_EventState;
 		}
 		set
 		{
@@ -52,9 +50,7 @@ internal sealed class CallbackParam : ICallbackParam, IDisposable
 	{
 		get
 		{
-			int total = this.m_Total;
-			int result = total;
-			return result;
+			return this.m_Total;
 		}
 		set
 		{
@@ -66,9 +62,7 @@ internal sealed class CallbackParam : ICallbackParam, IDisposable
 	{
 		get
 		{
-			int currentNumber = this.m_CurrentNumber;
-			int result = currentNumber;
-			return result;
+			return this.m_CurrentNumber;
 		}
 		set
 		{
@@ -80,9 +74,7 @@ internal sealed class CallbackParam : ICallbackParam, IDisposable
 	{
 		get
 		{
-			uint totalTime = this.m_TotalTime;
-			uint result = totalTime;
-			return result;
+			return this.m_TotalTime;
 		}
 		set
 		{
@@ -94,9 +86,7 @@ internal sealed class CallbackParam : ICallbackParam, IDisposable
 	{
 		get
 		{
-			uint spentTime = this.m_SpentTime;
-			uint result = spentTime;
-			return result;
+			return this.m_SpentTime;
 		}
 		set
 		{
@@ -109,9 +99,7 @@ internal sealed class CallbackParam : ICallbackParam, IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			bool cancel = this.m_Cancel;
-			bool result = cancel;
-			return result;
+			return this.m_Cancel;
 		}
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
@@ -124,9 +112,7 @@ internal sealed class CallbackParam : ICallbackParam, IDisposable
 	{
 		get
 		{
-			int errorCode = this.m_ErrorCode;
-			int result = errorCode;
-			return result;
+			return this.m_ErrorCode;
 		}
 		set
 		{

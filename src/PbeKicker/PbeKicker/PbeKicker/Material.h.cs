@@ -26,9 +26,7 @@ internal sealed class Material : IMaterial, IDisposable
 	{
 		get
 		{
-			uint bitrate = this.m_Bitrate;
-			uint result = bitrate;
-			return result;
+			return this.m_Bitrate;
 		}
 		set
 		{
@@ -40,9 +38,7 @@ internal sealed class Material : IMaterial, IDisposable
 	{
 		get
 		{
-			uint framerate = this.m_Framerate;
-			uint result = framerate;
-			return result;
+			return this.m_Framerate;
 		}
 		set
 		{
@@ -54,9 +50,7 @@ internal sealed class Material : IMaterial, IDisposable
 	{
 		get
 		{
-			uint framerateBase = this.m_FramerateBase;
-			uint result = framerateBase;
-			return result;
+			return this.m_FramerateBase;
 		}
 		set
 		{
@@ -68,9 +62,7 @@ internal sealed class Material : IMaterial, IDisposable
 	{
 		get
 		{
-			ulong totalFrame = this.m_totalFrame;
-			ulong result = totalFrame;
-			return result;
+			return this.m_totalFrame;
 		}
 		set
 		{
@@ -82,9 +74,7 @@ internal sealed class Material : IMaterial, IDisposable
 	{
 		get
 		{
-			uint width = this.m_Width;
-			uint result = width;
-			return result;
+			return this.m_Width;
 		}
 		set
 		{
@@ -96,9 +86,7 @@ internal sealed class Material : IMaterial, IDisposable
 	{
 		get
 		{
-			uint height = this.m_Height;
-			uint result = height;
-			return result;
+			return this.m_Height;
 		}
 		set
 		{
@@ -110,9 +98,7 @@ internal sealed class Material : IMaterial, IDisposable
 	{
 		get
 		{
-			string filename = this.m_Filename;
-			string result = filename;
-			return result;
+			return this.m_Filename;
 		}
 		set
 		{

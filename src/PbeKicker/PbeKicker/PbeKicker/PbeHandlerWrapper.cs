@@ -87,9 +87,7 @@ internal sealed class PbeHandlerWrapper : IPbeHandlerWrapper, ITrack, IDisposabl
 			{
 				this.m_ShakeHandler = new ShakeHandler();
 			}
-			ShakeHandler shakeHandler = this.m_ShakeHandler;
-			ShakeHandler result = shakeHandler;
-			return result;
+			return this.m_ShakeHandler;
 		}
 	}
 

@@ -32,9 +32,7 @@ public abstract class PlaylistDataBase : IDisposable
 	{
 		get
 		{
-			string templatePath = this.m_TemplatePath;
-			string result = templatePath;
-			return result;
+			return this.m_TemplatePath;
 		}
 	}
 
@@ -42,9 +40,7 @@ public abstract class PlaylistDataBase : IDisposable
 	{
 		get
 		{
-			string outPutPath = this.m_OutPutPath;
-			string result = outPutPath;
-			return result;
+			return this.m_OutPutPath;
 		}
 	}
 
@@ -52,9 +48,7 @@ public abstract class PlaylistDataBase : IDisposable
 	{
 		get
 		{
-			string bGMPath = this.m_BGMPath;
-			string result = bGMPath;
-			return result;
+			return this.m_BGMPath;
 		}
 	}
 
@@ -66,9 +60,7 @@ public abstract class PlaylistDataBase : IDisposable
 			{
 				this.m_MaterialList = new List<IMaterial>();
 			}
-			IList<IMaterial> materialList = this.m_MaterialList;
-			IList<IMaterial> result = materialList;
-			return result;
+			return this.m_MaterialList;
 		}
 	}
 
@@ -80,9 +72,7 @@ public abstract class PlaylistDataBase : IDisposable
 			{
 				this.m_BGMList = new List<IMaterial>();
 			}
-			IList<IMaterial> bGMList = this.m_BGMList;
-			IList<IMaterial> result = bGMList;
-			return result;
+			return this.m_BGMList;
 		}
 	}
 
@@ -90,9 +80,7 @@ public abstract class PlaylistDataBase : IDisposable
 	{
 		get
 		{
-			string language = this.m_Language;
-			string result = language;
-			return result;
+			return this.m_Language;
 		}
 	}
 
@@ -100,9 +88,7 @@ public abstract class PlaylistDataBase : IDisposable
 	{
 		get
 		{
-			string duration = this.m_Duration;
-			string result = duration;
-			return result;
+			return this.m_Duration;
 		}
 	}
 
@@ -110,9 +96,7 @@ public abstract class PlaylistDataBase : IDisposable
 	{
 		get
 		{
-			string makeType = this.m_MakeType;
-			string result = makeType;
-			return result;
+			return this.m_MakeType;
 		}
 	}
 
@@ -120,9 +104,7 @@ public abstract class PlaylistDataBase : IDisposable
 	{
 		get
 		{
-			string orderType = this.m_OrderType;
-			string result = orderType;
-			return result;
+			return this.m_OrderType;
 		}
 	}
 
@@ -130,9 +112,7 @@ public abstract class PlaylistDataBase : IDisposable
 	{
 		get
 		{
-			string durationType = this.m_DurationType;
-			string result = durationType;
-			return result;
+			return this.m_DurationType;
 		}
 	}
 
@@ -144,9 +124,7 @@ public abstract class PlaylistDataBase : IDisposable
 			{
 				this.m_TitleList = new List<Title>();
 			}
-			IList<Title> titleList = this.m_TitleList;
-			IList<Title> result = titleList;
-			return result;
+			return this.m_TitleList;
 		}
 	}
 

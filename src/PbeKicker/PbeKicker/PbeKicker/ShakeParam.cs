@@ -43,9 +43,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			string templateFolder = this.m_TemplateFolder;
-			string result = templateFolder;
-			return result;
+			return this.m_TemplateFolder;
 		}
 		set
 		{
@@ -57,9 +55,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			string audioFile = this.m_AudioFile;
-			string result = audioFile;
-			return result;
+			return this.m_AudioFile;
 		}
 		set
 		{
@@ -71,9 +67,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			string outputFilePath = this.m_OutputFilePath;
-			string result = outputFilePath;
-			return result;
+			return this.m_OutputFilePath;
 		}
 		set
 		{
@@ -85,9 +79,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			string language = this.m_Language;
-			string result = language;
-			return result;
+			return this.m_Language;
 		}
 		set
 		{
@@ -99,9 +91,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			string duration = this.m_Duration;
-			string result = duration;
-			return result;
+			return this.m_Duration;
 		}
 		set
 		{
@@ -113,9 +103,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			string makeType = this.m_MakeType;
-			string result = makeType;
-			return result;
+			return this.m_MakeType;
 		}
 		set
 		{
@@ -127,9 +115,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			string orderType = this.m_OrderType;
-			string result = orderType;
-			return result;
+			return this.m_OrderType;
 		}
 		set
 		{
@@ -141,9 +127,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			string durationType = this.m_DurationType;
-			string result = durationType;
-			return result;
+			return this.m_DurationType;
 		}
 		set
 		{
@@ -155,9 +139,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			IList<Title> titleList = this.m_TitleList;
-			IList<Title> result = titleList;
-			return result;
+			return this.m_TitleList;
 		}
 		set
 		{
@@ -178,9 +160,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			IList<IMaterial> materialList = this.m_MaterialList;
-			IList<IMaterial> result = materialList;
-			return result;
+			return this.m_MaterialList;
 		}
 		set
 		{
@@ -201,9 +181,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			IList<IMaterial> bGMList = this.m_BGMList;
-			IList<IMaterial> result = bGMList;
-			return result;
+			return this.m_BGMList;
 		}
 		set
 		{
@@ -224,9 +202,7 @@ internal sealed class ShakeParam : IShakeParam, IDisposable
 	{
 		get
 		{
-			int timeOut = this.m_timeOut;
-			int result = timeOut;
-			return result;
+			return this.m_timeOut;
 		}
 		set
 		{
