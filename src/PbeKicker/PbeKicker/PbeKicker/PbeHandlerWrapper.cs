@@ -173,24 +173,24 @@ internal sealed class PbeHandlerWrapper : IPbeHandlerWrapper, ITrack, IDisposabl
 	private int CheckBgm()
 	{
 		int num;
-		string path;
+		string extension;
 		int result;
-		Regex regex3 = null;
-		Regex regex4 = null;
-		path = null;
+		Regex ac3Regex = null;
+		Regex omaRegex = null;
+		extension = null;
 		num = 0;
-		regex3 = new Regex(".ac3", RegexOptions.IgnoreCase);
-		regex4 = new Regex(".oma|.aa3", RegexOptions.IgnoreCase);
-		path = Path.GetExtension(this.m_playlistData.BGMPath);
-		if (regex3.IsMatch(path))
+		ac3Regex = new Regex(".ac3", RegexOptions.IgnoreCase);
+		omaRegex = new Regex(".oma|.aa3", RegexOptions.IgnoreCase);
+		extension = Path.GetExtension(this.m_playlistData.BGMPath);
+		if (ac3Regex.IsMatch(extension))
 		{
 			num = 24585;
 			result = num;
 			return result;
 		}
-		if (regex4.IsMatch(path))
+		if (omaRegex.IsMatch(extension))
 		{
-			num = this.CheckBgmRegisterValue(path);
+			num = this.CheckBgmRegisterValue(extension);
 		}
 		result = num;
 		return result;

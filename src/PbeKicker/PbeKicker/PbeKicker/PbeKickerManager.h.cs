@@ -51,7 +51,7 @@ public class PbeKickerManager : IDisposable
 
 	public int Shake(out IList<Stream> outStream)
 	{
-		string empty;
+		string xml;
 		PlaylistDataFactory playlistDataFactory;
 		PlaylistDataBase playlistData = null;
 		int num;
@@ -67,7 +67,7 @@ public class PbeKickerManager : IDisposable
 		byte[] bytes4;
 		FileInfo fileInfo = null;
 		playlistDataFactory = null;
-		empty = null;
+		xml = null;
 		bytes4 = null;
 		memoryStream4 = null;
 		bytes2 = null;
@@ -109,31 +109,31 @@ public class PbeKickerManager : IDisposable
 			playlistDataFactory = new PlaylistDataFactory(playlistData.OutPutPath);
 			try
 			{
-				empty = playlistDataFactory.GetTimelineXml();
-				if (null != empty)
+				xml = playlistDataFactory.GetTimelineXml();
+				if (null != xml)
 				{
-					bytes4 = Encoding.UTF8.GetBytes(empty);
+					bytes4 = Encoding.UTF8.GetBytes(xml);
 					memoryStream4 = new MemoryStream(bytes4);
 					outStream.Add(memoryStream4);
 				}
-				empty = playlistDataFactory.GetTitleXml();
-				if (!string.IsNullOrEmpty(empty))
+				xml = playlistDataFactory.GetTitleXml();
+				if (!string.IsNullOrEmpty(xml))
 				{
-					bytes2 = Encoding.UTF8.GetBytes(empty);
+					bytes2 = Encoding.UTF8.GetBytes(xml);
 					memoryStream2 = new MemoryStream(bytes2);
 					outStream.Add(memoryStream2);
 				}
-				empty = playlistDataFactory.GetParamXml();
-				if (!string.IsNullOrEmpty(empty))
+				xml = playlistDataFactory.GetParamXml();
+				if (!string.IsNullOrEmpty(xml))
 				{
-					bytes3 = Encoding.UTF8.GetBytes(empty);
+					bytes3 = Encoding.UTF8.GetBytes(xml);
 					memoryStream3 = new MemoryStream(bytes3);
 					outStream.Add(memoryStream3);
 				}
-				empty = playlistDataFactory.GetMaterialXml(playlistData.MaterialList, playlistData.BGMList);
-				if (!string.IsNullOrEmpty(empty))
+				xml = playlistDataFactory.GetMaterialXml(playlistData.MaterialList, playlistData.BGMList);
+				if (!string.IsNullOrEmpty(xml))
 				{
-					bytes = Encoding.UTF8.GetBytes(empty);
+					bytes = Encoding.UTF8.GetBytes(xml);
 					memoryStream = new MemoryStream(bytes);
 					outStream.Add(memoryStream);
 				}
