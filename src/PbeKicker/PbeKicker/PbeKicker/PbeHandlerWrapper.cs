@@ -234,8 +234,7 @@ internal sealed class PbeHandlerWrapper : IPbeHandlerWrapper, ITrack, IDisposabl
 				result = int.Parse(value.ToString());
 			}
 		}
-		int result2 = result;
-		return result2;
+		return result;
 	}
 
 	protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

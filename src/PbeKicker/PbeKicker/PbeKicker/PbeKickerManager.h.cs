@@ -140,7 +140,7 @@ public class PbeKickerManager : IDisposable
 			}
 			finally
 			{
-				((IDisposable)playlistDataFactory).Dispose();
+				playlistDataFactory.Dispose();
 			}
 		}
 		result = num;
@@ -166,7 +166,7 @@ public class PbeKickerManager : IDisposable
 		}
 		finally
 		{
-			((IDisposable)playlistDataFactory).Dispose();
+			playlistDataFactory.Dispose();
 		}
 		result = playListData;
 		return result;
